@@ -52,6 +52,10 @@ public class AdManager
 
 	public static void HideAdmobBanner()
 	{
+		if (bannerView != null)
+		{
+			bannerView.Hide();
+		}
 	}
 	
 	public static void initTapJoy()
@@ -95,6 +99,7 @@ public class AdManager
     {
         if (!PreferenceManager.AdsRemoved)
         {
+            upSightAdmanager.ShowContent(tag);
         }
     }
 
@@ -112,10 +117,20 @@ public class AdManager
 
 	public static void RequestAdmobBanner()
 	{
+		if (!PreferenceManager.AdsRemoved)
+		{
+			bannerView = new BannerView(AdMob_BannerAd, AdSize.Banner, AdPosition.Bottom);
+			bannerView.LoadAd(new AdRequest.Builder().Build());
+			Debug.Log("RequestAdmobBanner");
+		}
 	}
 
 	public static void ShowAdmobBanner()
 	{
+		if (!PreferenceManager.AdsRemoved && bannerView != null)
+		{
+			bannerView.Show();
+		}
 	}
 
 	/// <summary>

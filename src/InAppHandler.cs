@@ -108,6 +108,7 @@ public class InAppHandler : MonoBehaviour
 
 	
 	public static string packageId;
+	public static string receiptServerUrl = "http://203.0.113.10/inapp/index.php/api/inapp/verify";
 	private bool doneInit = false;
 	private bool shownOnce = false;
     public static bool areAdsDisabled = false;
@@ -249,7 +250,7 @@ public class InAppHandler : MonoBehaviour
 		Hashtable Headers = new Hashtable ();
 		Headers.Add("Content-Type","application/json");
 		var encoding = new System.Text.UTF8Encoding ();
-		WWW www = new WWW ("http://203.0.113.10/inapp/index.php/api/inapp/verify", encoding.GetBytes (jsonparam), Headers);
+		WWW www = new WWW (receiptServerUrl, encoding.GetBytes (jsonparam), Headers);
 		StartCoroutine (WaitForRequest (www));
 		return www;
 	}

@@ -57,6 +57,8 @@ public class InAppScreenHandler : MonoBehaviour {
 	}
 
 	void reloadCash(){
+		coinCurrency.text = PreferenceManager.getPlayerCoins().ToString();
+		cashCurrency.text = PreferenceManager.getPlayerCash().ToString();
 	}
 
 
@@ -137,9 +139,7 @@ public class InAppScreenHandler : MonoBehaviour {
 
 	void Offer11Selected(){
 		InAppHandler.Purchase_Cash7 ();
-		// This logs the same 1264000 amount as Offer10Selected, so the two cash packs share one
-		// event name in analytics.
-		SingeltonBase<GAManager>.Instance.LogDesignEvent("IAPScreen:AddCash:BuyCash" + 1264000.ToString());
+		SingeltonBase<GAManager>.Instance.LogDesignEvent("IAPScreen:AddCash:BuyCash" + 1500000.ToString());
 	}
 
 	

@@ -76,7 +76,7 @@ public class LevelCompleteFailScript : MonoBehaviour {
 		if (Constants.currentMissionType != Constants.MissionType.Normal) {
 			Constants.RecycleAllUnits();
 		}
-		if(player.controlScript.currentZoomState == ControlScript.ZoomState.ZoomedInForAim) {
+		if(player.controlScript.currentZoomState == MouseLook.ZoomState.ZoomedInForAim) {
 			player.controlScript.ZoomAim();
 		}
 		topBar.gameObject.SetActive (true);

@@ -80,7 +80,9 @@ public class LevelSwitchHandler : MonoBehaviour {
 	}
 
 	BarricadeScript resetAndEnableBarricade(int id) {
-		return null;
+		Barricade[id].gameObject.SetActive(true);
+		Barricade[id].resetBarrier();
+		return Barricade[id];
 	}
 
 	void resetAllBarrels(){

@@ -48,16 +48,15 @@ public class PABLevelLoader : MonoBehaviour {
 		Transform vehicle = m_currentLevel.FindChild ("Vehicle");
 		Transform copter = m_currentLevel.FindChild ("Copter");
 
-		savePoints (soldier,SoldierPoints);
-		savePoints (vehicle,VehiclePoints);
-		savePoints (copter,AirPoints);
+		savePoints (soldier,ref SoldierPoints);
+		savePoints (vehicle,ref VehiclePoints);
+		savePoints (copter,ref AirPoints);
 	}
 
 	/// <summary>
-	/// The list is reassigned locally, so the fields passed in are left unchanged. Points are
-	/// paired by name p1..pN, counted from Start's children, so End needs matching names.
+	/// Points are paired by name p1..pN, counted from Start's children, so End needs matching names.
 	/// </summary>
-	void savePoints(Transform type, List<PABDO> list)
+	void savePoints(Transform type, ref List<PABDO> list)
 	{
 		Transform start = type.FindChild("Start");
 		Transform end  = type.FindChild ("End");

@@ -648,7 +648,7 @@ public class PlayerScript : MonoBehaviour
     {
         yield return new WaitForSeconds(time);
         sprite.SetActive(false);
-        hitCounts--;
+        hitCounts = Mathf.Max(0, hitCounts - 1);
     }
 
     /// <summary>

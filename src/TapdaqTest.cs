@@ -46,7 +46,7 @@ public class TapdaqTest : MonoBehaviour {
 	{
 		Debug.Log("Tapdaq __ init");
 		GAManager.Instance.LogDesignEvent("TAPDAQ:OnNativeAdRequest");
-		AdManager.Init();
+		Tapdaq.AdManager.Init();
 	}
 
 	//Close ads on BackGround click
@@ -100,7 +100,7 @@ public class TapdaqTest : MonoBehaviour {
 		camera.SetActive (false);
 		// FullScreenAdshowing stays set after a click, but Update also checks Adpanel.activeSelf,
 		// so the back key does nothing once the panel is hidden.
-		AdManager.SendNativeClick (nativeAd);
+		Tapdaq.AdManager.SendNativeClick (nativeAd);
 		LevelCompleteFailScript.IsCandyCrsuhAdShowing = false;
 	}
 
@@ -111,7 +111,7 @@ public class TapdaqTest : MonoBehaviour {
 		GAManager.Instance.LogDesignEvent("TAPDAQ:CandyCrush:Click:DownloadButton");
 		Adpanel.SetActive (false);
 		camera.SetActive (false);
-		AdManager.SendNativeClick (nativeAd);
+		Tapdaq.AdManager.SendNativeClick (nativeAd);
 		LevelCompleteFailScript.IsCandyCrsuhAdShowing = false;
 	}
 
@@ -122,7 +122,7 @@ public class TapdaqTest : MonoBehaviour {
 		GAManager.Instance.LogDesignEvent("TAPDAQ:CandyCrush:Click:Free");
 		Adpanel.SetActive (false);
 		camera.SetActive (false);
-		AdManager.SendNativeClick (nativeAd);
+		Tapdaq.AdManager.SendNativeClick (nativeAd);
 	}
 
 	void RequestNativeAd()
@@ -134,17 +134,17 @@ public class TapdaqTest : MonoBehaviour {
 	//Sending Tapdaq callback after FullScreenAd Displayed
 	public void NativeAdFullScreenDisplayImpression()
 	{
-		AdManager.SendNativeImpression(nativeAd);
+		Tapdaq.AdManager.SendNativeImpression(nativeAd);
 	}
 
 	public void LevelWinFailAdImpression()
 	{
-		AdManager.SendNativeImpression(nativeAd_LevelWinFail1);
+		Tapdaq.AdManager.SendNativeImpression(nativeAd_LevelWinFail1);
 	}
 
 	public void MainMenuAdImpression()
 	{
-		AdManager.SendNativeImpression(nativeAd_MainMenu);
+		Tapdaq.AdManager.SendNativeImpression(nativeAd_MainMenu);
 	}
 
 	//Loading Tapdaq CandyCrush native ad Image
@@ -152,7 +152,7 @@ public class TapdaqTest : MonoBehaviour {
 		// The three loads are started together from the native-ad availability event and
 		// staggered: main menu after 5 s, level win/fail after 6.5 s, full screen after 8 s.
 		yield return new WaitForSeconds (8);
-		nativeAd = AdManager.GetNativeAd (TDNativeAdType.TDNativeAdType1x1Large,"levelwinfail2");
+		nativeAd = Tapdaq.AdManager.GetNativeAd (TDNativeAdType.TDNativeAdType1x1Large,"levelwinfail2");
 		while (nativeAd.creativeImage == null) {
 			yield return new WaitForSeconds (1);
 		}
@@ -169,7 +169,7 @@ public class TapdaqTest : MonoBehaviour {
 		if (LevelWinFail2AdLoaded) {
 			// A fresh ad is fetched for the placement here, and the impression below is reported
 			// for that ad.
-			nativeAd = AdManager.GetNativeAd (TDNativeAdType.TDNativeAdType1x1Large,"levelwinfail2");
+			nativeAd = Tapdaq.AdManager.GetNativeAd (TDNativeAdType.TDNativeAdType1x1Large,"levelwinfail2");
 			NativeAdFullScreenDisplayImpression ();
 			StartCoroutine ("ShowRegularTapdaqRoutine");
 			GAManager.Instance.LogDesignEvent("TAPDAQ:FullScreen:AdDisplay");
@@ -228,7 +228,7 @@ public class TapdaqTest : MonoBehaviour {
 			
 			// The ad fetched here under the literal "mainmenu" is the one that receives the
 			// impression and later clicks.
-			nativeAd_MainMenu=AdManager.GetNativeAd(TDNativeAdType.TDNativeAdType1x1Large,"mainmenu");
+			nativeAd_MainMenu=Tapdaq.AdManager.GetNativeAd(TDNativeAdType.TDNativeAdType1x1Large,"mainmenu");
 			camera.SetActive (true);
 			Adpanel_MainMenu.SetActive (true);
 			// Across this class, position index 0 is used to show a panel and 1 to hide it.
@@ -251,7 +251,7 @@ public class TapdaqTest : MonoBehaviour {
 		GAManager.Instance.LogDesignEvent("TAPDAQ:MainMenu:Click:Banner");
 		Adpanel_MainMenu.GetComponent<AnimateTweenUsingPositionArray> ().MoveToPostion (1, false, 0);
 		camera.SetActive (false);
-		AdManager.SendNativeClick (nativeAd_MainMenu);
+		Tapdaq.AdManager.SendNativeClick (nativeAd_MainMenu);
 	}
 
 	public void onclickMainMenuNativeAdButton()
@@ -259,7 +259,7 @@ public class TapdaqTest : MonoBehaviour {
 		GAManager.Instance.LogDesignEvent("TAPDAQ:MainMenu:Click:Button");
 		Adpanel_MainMenu.GetComponent<AnimateTweenUsingPositionArray> ().MoveToPostion (1, false, 0);
 		camera.SetActive (false);
-		AdManager.SendNativeClick (nativeAd_MainMenu);
+		Tapdaq.AdManager.SendNativeClick (nativeAd_MainMenu);
 	}
 		
 	void LoadLevelWinFail1NativeAd(){
@@ -271,7 +271,7 @@ public class TapdaqTest : MonoBehaviour {
 		if (LevelWinFail1AdLoaded) {
 			// The ad fetched here under the literal "levelwinfail" is the one that receives the
 			// impression and later clicks.
-			nativeAd_LevelWinFail1=AdManager.GetNativeAd(TDNativeAdType.TDNativeAdType1x1Large,"levelwinfail");
+			nativeAd_LevelWinFail1=Tapdaq.AdManager.GetNativeAd(TDNativeAdType.TDNativeAdType1x1Large,"levelwinfail");
 			camera.SetActive (true);
 			Adpanel_LevelWinFail1.SetActive (true);
 			if (Adpanel_LevelWinFail1 != null) {
@@ -297,7 +297,7 @@ public class TapdaqTest : MonoBehaviour {
 		// The 0.2 s delay makes the panel slide out after the tap.
 		Adpanel_LevelWinFail1.GetComponent<AnimateTweenUsingPositionArray> ().MoveToPostion (1, false, 0.2f);
 		camera.SetActive (false);
-		AdManager.SendNativeClick (nativeAd_LevelWinFail1);
+		Tapdaq.AdManager.SendNativeClick (nativeAd_LevelWinFail1);
 	}
 
 	public void onclickLevelWinFail1NativeAdBanner()
@@ -305,16 +305,16 @@ public class TapdaqTest : MonoBehaviour {
 		GAManager.Instance.LogDesignEvent("TAPDAQ:LevelWinFail:Click:Banner");
 		Adpanel_LevelWinFail1.GetComponent<AnimateTweenUsingPositionArray> ().MoveToPostion (1, false, 0.2f);
 		camera.SetActive (false);
-		AdManager.SendNativeClick (nativeAd_LevelWinFail1);
+		Tapdaq.AdManager.SendNativeClick (nativeAd_LevelWinFail1);
 	}
 
 	//Loading Tapdaq native ad Image for the given placement
 	IEnumerator LoadAd(float waitTime, string tag,tk2dSpriteFromTexture adSprite,GameObject Adpanel,TDNativeAd native_Ad,TDNativeAdType adType, OnLoadNativeAt onloadComplete) {
 		yield return new WaitForSeconds (waitTime);
 		if (tag == tag_MainMenu) {
-			native_Ad = nativeAd_MainMenu= AdManager.GetNativeAd (adType,tag);
+			native_Ad = nativeAd_MainMenu= Tapdaq.AdManager.GetNativeAd (adType,tag);
 		} else if (tag == tag_LevelWinFail1) {
-			native_Ad = nativeAd_LevelWinFail1 = AdManager.GetNativeAd (adType,tag);
+			native_Ad = nativeAd_LevelWinFail1 = Tapdaq.AdManager.GetNativeAd (adType,tag);
 		}
 		// Polls once a second for as long as the image is null, with no upper bound on the wait.
 		// native_Ad is a by-value copy, so the field assignments above are what keep the ad for

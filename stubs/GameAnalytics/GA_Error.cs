@@ -1,0 +1,17 @@
+// Stand-in for the GameAnalytics SDK's error events (not the real SDK).
+public class GA_Error
+{
+	public enum SeverityType
+	{
+		critical,
+		error,
+		warning,
+		info,
+		debug
+	}
+
+	public void NewEvent(SeverityType severity, string message)
+	{
+		GA.record("Error:" + severity + ":" + message);
+	}
+}

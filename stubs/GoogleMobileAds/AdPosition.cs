@@ -1,0 +1,9 @@
+// Stand-in for the AdMob plugin's AdPosition (not the real AdMob plugin).
+namespace GoogleMobileAds.Api
+{
+	public enum AdPosition
+	{
+		Top,
+		Bottom
+	}
+}

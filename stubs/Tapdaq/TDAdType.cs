@@ -1,0 +1,12 @@
+// Stand-in for the Tapdaq SDK's TDAdType (not the real Tapdaq SDK).
+namespace Tapdaq
+{
+	public enum TDAdType
+	{
+		TDAdTypeInterstitial,
+		TDAdTypeNative,
+		TDAdTypeBanner,
+		TDAdTypeVideo,
+		TDAdTypeRewardedVideo
+	}
+}

@@ -1,0 +1,9 @@
+// Stand-in for the Unity engine's KeyCode (not the real engine).
+namespace UnityEngine
+{
+	public enum KeyCode
+	{
+		None = 0,
+		Escape = 27
+	}
+}

@@ -1,0 +1,13 @@
+// Stand-in for the Unity engine's RaycastHit (not the real engine).
+namespace UnityEngine
+{
+	public struct RaycastHit
+	{
+		public Collider collider;
+		public Vector3 point;
+		public Vector3 normal;
+		public float distance;
+
+		public Transform transform { get { return (object)collider == null ? null : collider.transform; } }
+	}
+}

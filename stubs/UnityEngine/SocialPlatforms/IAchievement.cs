@@ -1,0 +1,10 @@
+// Stand-in for the Unity engine's SocialPlatforms IAchievement (not the real engine).
+namespace UnityEngine.SocialPlatforms
+{
+	public interface IAchievement
+	{
+		string id { get; }
+		double percentCompleted { get; }
+		bool completed { get; }
+	}
+}

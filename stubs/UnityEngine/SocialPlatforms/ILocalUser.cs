@@ -1,0 +1,11 @@
+// Stand-in for the Unity engine's SocialPlatforms ILocalUser (not the real engine).
+using System;
+
+namespace UnityEngine.SocialPlatforms
+{
+	public interface ILocalUser
+	{
+		bool authenticated { get; }
+		void Authenticate(Action<bool> callback);
+	}
+}

@@ -1,0 +1,8 @@
+// Stand-in for the Unity engine's SpriteRenderer (not the real engine).
+namespace UnityEngine
+{
+	public class SpriteRenderer : Renderer
+	{
+		public Sprite sprite;
+	}
+}

@@ -1,0 +1,75 @@
+using System;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+using Object = UnityEngine.Object;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Each test starts on a fresh engine, a new preferences file and Constants as at start; the scenes are the example's.
+public abstract class GameTest : IDisposable
+{
+	readonly string prefs = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid() + ".prefs");
+
+	protected GameTest()
+	{
+		Environment.SetEnvironmentVariable("GAME_PREFS", prefs);
+		EngineHost.Reset();
+		foreach (FieldInfo f in typeof(Constants).GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static))
+			if (!f.IsLiteral && !f.IsInitOnly)
+				f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+		typeof(Constants).TypeInitializer?.Invoke(null, null);
+		LMC.g_enemiesKilled = 0;
+		LMC.g_enemyUnitsRemaining = 0;
+		InAppHandler.receiptServerUrl = ReceiptServer.Start();
+		Scenes.Register();
+		UnityEngine.Random.seed = 7;
+	}
+
+	public void Dispose()
+	{
+		EngineHost.Reset();
+		File.Delete(prefs);
+	}
+
+	protected static void Load(string scene)
+	{
+		Application.LoadLevel(scene);
+		EngineHost.Step(1f / 30f);
+	}
+
+	protected static void Tap(string name, string method)
+	{
+		Commands.Execute("tap " + name + " " + method);
+	}
+
+	protected static void Wait(float seconds)
+	{
+		EngineHost.Run(seconds);
+	}
+
+	// Any live object of that name, shown or hidden.
+	protected static GameObject Find(string name)
+	{
+		foreach (GameObject g in EngineHost.Objects)
+			if (g.name == name)
+				return g;
+		return null;
+	}
+
+	protected static T Get<T>() where T : Object
+	{
+		return Object.FindObjectOfType<T>();
+	}
+
+	protected static bool Logged(string text)
+	{
+		return EngineHost.Log.Exists(l => l.Contains(text));
+	}
+
+	protected static void NoScriptErrors()
+	{
+		Assert.True(EngineHost.Errors.Count == 0, string.Join("\n", EngineHost.Errors));
+	}
+}
