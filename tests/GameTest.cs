@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -10,16 +12,17 @@ using Object = UnityEngine.Object;
 // Each test starts on a fresh engine, a new preferences file and Constants as at start; the scenes are the example's.
 public abstract class GameTest : IDisposable
 {
+	static readonly FieldInfo[] constants = typeof(Constants).GetFields(BindingFlags.Public | BindingFlags.Static).Where(f => !f.IsLiteral && !f.IsInitOnly).ToArray();
+	static readonly Dictionary<FieldInfo, object> startValues = constants.ToDictionary(f => f, f => f.GetValue(null));
+
 	readonly string prefs = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid() + ".prefs");
 
 	protected GameTest()
 	{
 		Environment.SetEnvironmentVariable("GAME_PREFS", prefs);
 		EngineHost.Reset();
-		foreach (FieldInfo f in typeof(Constants).GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static))
-			if (!f.IsLiteral && !f.IsInitOnly)
-				f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-		typeof(Constants).TypeInitializer?.Invoke(null, null);
+		foreach (FieldInfo f in constants)
+			f.SetValue(null, startValues[f]);
 		LMC.g_enemiesKilled = 0;
 		LMC.g_enemyUnitsRemaining = 0;
 		InAppHandler.receiptServerUrl = ReceiptServer.Start();
