@@ -82,15 +82,14 @@ public class EnemyTests : GameTest
 	[Fact]
 	public void VehiclesAndBossSpawnFireAndDieWithTheirBookkeeping()
 	{
-		// GameTest leaves Constants' initial values at zero; the result screen divides by this one.
-		Constants.SHOW_RATEUS_VALUE = 5;
 		PreferenceManager.IsEnemey2 = PreferenceManager.IsEnemey3 = PreferenceManager.IsEnemey4 = true;
 		PreferenceManager.IsEnemey5 = PreferenceManager.IsEnemey6 = PreferenceManager.IsEnemey7 = true;
 		EnemySpawnManager spawner = Level(10);
 		PlayerScript player = Get<PlayerScript>();
+		EnemyScript unit = null;
 		for (int id = 2; id <= 7; id++)
 		{
-			EnemyScript unit = Spawn(spawner, id);
+			unit = Spawn(spawner, id);
 			Assert.Equal((LMC.UnitId)id, unit.unitId);
 			Tap("Hud", "onHealthUpPressed");
 			Get<HudScript>().resetPowers();
@@ -106,6 +105,8 @@ public class EnemyTests : GameTest
 		Assert.Equal(1, Constants.kill_count_plane);
 		Assert.InRange(Constants.killBonus, 5 + 17 + 25 + 21 + 26 + 26, 7 + 20 + 28 + 24 + 29 + 29);
 		Assert.True(Logged("Level10:BossKiled"));
+		Assert.True(((EnemyBossScript)unit).blastAnimObject.activeSelf);
+		Assert.False(((EnemyBossScript)unit).model.activeSelf);
 		Wait(3.5f);
 		Assert.False(Find("LevelCompleteFail").activeSelf);
 		Wait(1);
@@ -168,6 +169,19 @@ public class EnemyTests : GameTest
 		Spawn(spawner, 1, 2);
 		Wait(3);
 		Assert.False(panel.activeSelf);
+		NoScriptErrors();
+	}
+
+	[Fact]
+	public void ThrowersStartAtLevelFourWhichAllowsOne()
+	{
+		EnemySpawnManager spawner = Level(3);
+		Assert.False(Spawn(spawner, 0, 0, 5).isThrower);
+		Assert.Equal(0, Constants.totalThrowers);
+		spawner = Level(4);
+		Assert.True(Spawn(spawner, 0, 0, 5).isThrower);
+		Assert.False(Spawn(spawner, 0, 1, 1).isThrower);
+		Assert.Equal(2, Constants.totalThrowers);
 		NoScriptErrors();
 	}
 

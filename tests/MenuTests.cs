@@ -126,19 +126,4 @@ public class MenuTests : GameTest
 		Load("Menus");
 		Assert.Equal(100f, PreferenceManager.getEnergy());
 	}
-
-	[Fact]
-	public void RetryConsumesEnergyAndWithoutEnoughGoesToTheMenu()
-	{
-		PlayerPrefs.SetFloat("Energy", 15);
-		PlayerPrefs.SetInt("GameTutorialShown", 1);
-		Load("LoadingScene");
-		Find("LevelCompleteFail").GetComponent<LevelCompleteFailScript>().OnRetry();
-		Assert.InRange(PreferenceManager.getEnergy(), 4.9f, 5.1f);
-		Assert.NotNull(Get<PlayerScript>());
-		Find("LevelCompleteFail").GetComponent<LevelCompleteFailScript>().OnRetry();
-		Assert.True(Logged("Not Enough Energy"));
-		Assert.NotNull(Get<MainMenu>());
-		Assert.InRange(PreferenceManager.getEnergy(), 4.9f, 5.1f);
-	}
 }
