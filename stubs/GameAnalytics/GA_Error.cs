@@ -3,11 +3,6 @@ public class GA_Error
 {
 	public enum SeverityType
 	{
-		critical,
-		error,
-		warning,
-		info,
-		debug
 	}
 
 	public void NewEvent(SeverityType severity, string message)

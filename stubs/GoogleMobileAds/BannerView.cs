@@ -4,16 +4,12 @@ namespace GoogleMobileAds.Api
 	public class BannerView
 	{
 		public string adUnitId;
-		public AdSize size;
-		public AdPosition position;
 		public bool loaded;
 		public bool shown;
 
 		public BannerView(string adUnitId, AdSize size, AdPosition position)
 		{
 			this.adUnitId = adUnitId;
-			this.size = size;
-			this.position = position;
 		}
 
 		public void LoadAd(AdRequest request)
@@ -31,12 +27,6 @@ namespace GoogleMobileAds.Api
 
 		public void Hide()
 		{
-			shown = false;
-		}
-
-		public void Destroy()
-		{
-			loaded = false;
 			shown = false;
 		}
 	}

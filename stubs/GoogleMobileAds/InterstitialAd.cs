@@ -5,7 +5,6 @@ namespace GoogleMobileAds.Api
 	{
 		public string adUnitId;
 		public bool loaded;
-		public bool shown;
 
 		public InterstitialAd(string adUnitId)
 		{
@@ -24,7 +23,6 @@ namespace GoogleMobileAds.Api
 
 		public void Show()
 		{
-			shown = true;
 			AdLog.Shown.Add("Interstitial:" + adUnitId);
 		}
 	}

@@ -1,7 +1,6 @@
 // Stand-in for LeanTween's LeanTweenType (not the real library): every ease runs as linear.
 public enum LeanTweenType
 {
-	notUsed,
 	linear,
 	easeOutSine,
 	easeInOutExpo,

@@ -3,10 +3,5 @@ namespace Tapdaq
 {
 	public enum TDAdType
 	{
-		TDAdTypeInterstitial,
-		TDAdTypeNative,
-		TDAdTypeBanner,
-		TDAdTypeVideo,
-		TDAdTypeRewardedVideo
 	}
 }

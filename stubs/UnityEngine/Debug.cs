@@ -4,7 +4,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Write(message); }
-		public static void LogWarning(object message) { Write(message); }
 		public static void LogError(object message) { Write(message); }
 
 		internal static void Write(object message)

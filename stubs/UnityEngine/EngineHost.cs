@@ -51,9 +51,6 @@ namespace UnityEngine
 			Time.time = Time.realtimeSinceStartup = Time.deltaTime = Time.unscaledDeltaTime = 0f;
 			Time.frameCount = 0;
 			Time.timeScale = 1f;
-			Application.loadedLevelName = "";
-			Application.openedURLs.Clear();
-			Application.quitRequested = false;
 			Social.Clear();
 			Collider.Clear();
 			PlayerPrefs.Load();
@@ -157,7 +154,6 @@ namespace UnityEngine
 			}
 			foreach (GameObject g in objects.ToArray())
 				if ((object)g.transform.parentT == null && !g.keep) DestroyNow(g);
-			Application.loadedLevelName = name;
 			suspend++;
 			try
 			{

@@ -12,8 +12,6 @@ namespace UnityEngine
 
 		public string tag = "Untagged";
 
-		public GameObject() : this("New Game Object") { }
-
 		public GameObject(string name)
 		{
 			objectName = name;
@@ -47,8 +45,6 @@ namespace UnityEngine
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 
-		public bool CompareTag(string t) { return tag == t; }
-
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
 		public Component AddComponent(Type type)
@@ -75,12 +71,6 @@ namespace UnityEngine
 			foreach (Component c in components)
 				if (c is T t) found.Add(t);
 			return found.ToArray();
-		}
-
-		public T GetComponentInChildren<T>()
-		{
-			T[] all = GetComponentsInChildren<T>(false);
-			return all.Length > 0 ? all[0] : default(T);
 		}
 
 		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
@@ -111,7 +101,6 @@ namespace UnityEngine
 		}
 
 		public void SendMessage(string methodName) { EngineHost.Send(this, methodName, null, false, true); }
-		public void SendMessage(string methodName, object value) { EngineHost.Send(this, methodName, value, true, true); }
 
 		public static GameObject Find(string name)
 		{

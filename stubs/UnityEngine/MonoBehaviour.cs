@@ -18,13 +18,10 @@ namespace UnityEngine
 		}
 
 		public void StopCoroutine(string methodName) { Coroutine.Stop(this, methodName); }
-		public void StopAllCoroutines() { Coroutine.Stop(this, null); }
 
 		public void Invoke(string methodName, float time) { EngineHost.invokes.Add(new EngineHost.Invocation { owner = this, method = methodName, due = Time.time + time }); }
 
-		public void CancelInvoke() { EngineHost.invokes.RemoveAll(i => i.owner == this); }
 		public void CancelInvoke(string methodName) { EngineHost.invokes.RemoveAll(i => i.owner == this && i.method == methodName); }
-		public bool IsInvoking(string methodName) { return EngineHost.invokes.Exists(i => (object)i.owner == this && i.method == methodName); }
 
 		public static void print(object message) { Debug.Log(message); }
 	}

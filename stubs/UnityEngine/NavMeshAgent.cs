@@ -11,12 +11,8 @@ namespace UnityEngine
 
 		public Vector3 destination
 		{
-			get { return target; }
 			set { target = value; moving = true; }
 		}
-
-		public bool hasPath { get { return moving; } }
-		public float remainingDistance { get { return moving ? Vector3.Distance(transform.position, target) : 0f; } }
 
 		public void Stop() { moving = false; }
 		public void Stop(bool stopUpdates) { moving = false; }

@@ -25,13 +25,11 @@ namespace UnityEngine
 		}
 
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
-		public static implicit operator bool(Object o) { return o != null; }
 		public override bool Equals(object o) { return ReferenceEquals(this, o) || (o == null && destroyed); }
 		public override int GetHashCode() { return base.GetHashCode(); }
 		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
 		public static void Destroy(Object obj) { EngineHost.Destroy(obj, 0f); }
-		public static void Destroy(Object obj, float t) { EngineHost.Destroy(obj, t); }
 
 		public static void DontDestroyOnLoad(Object target)
 		{
@@ -86,15 +84,6 @@ namespace UnityEngine
 			}
 			EngineHost.SyncTree(root);
 			return map[original];
-		}
-
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-		{
-			Object clone = Instantiate(original);
-			Transform t = clone is GameObject g ? g.transform : ((Component)clone).transform;
-			t.position = position;
-			t.rotation = rotation;
-			return clone;
 		}
 
 		static GameObject CloneTree(GameObject src, Transform parent, Dictionary<Object, Object> map)

@@ -19,7 +19,6 @@ namespace UnityEngine
 				hitInfo.collider = c;
 				hitInfo.distance = t;
 				hitInfo.point = origin + d * t;
-				hitInfo.normal = (hitInfo.point - c.WorldCenter).normalized;
 			}
 			return hit;
 		}

@@ -5,9 +5,6 @@ namespace UnityEngine
 	{
 		public Collider collider;
 		public Vector3 point;
-		public Vector3 normal;
 		public float distance;
-
-		public Transform transform { get { return (object)collider == null ? null : collider.transform; } }
 	}
 }

@@ -29,8 +29,6 @@ namespace UnityEngine
 
 		public static void LoadAchievements(Action<IAchievement[]> callback) { callback?.Invoke(new List<Achievement>(achievements.Values).ToArray()); }
 
-		public static void LoadScores(string leaderboardID, Action<IScore[]> callback) { callback?.Invoke(scores.FindAll(s => s.leaderboardID == leaderboardID).ToArray()); }
-
 		public static void ShowAchievementsUI() { achievementsUIShown++; }
 		public static void ShowLeaderboardUI() { leaderboardUIShown++; }
 

@@ -1,10 +1,9 @@
 // Stand-in for the Unity engine's Transform (not the real engine).
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		internal Vector3 lp;
 		internal Quaternion lr = Quaternion.identity;
@@ -13,7 +12,6 @@ namespace UnityEngine
 		internal readonly List<Transform> children = new List<Transform>();
 
 		public Vector3 localPosition { get { return lp; } set { lp = value; } }
-		public Quaternion localRotation { get { return lr; } set { lr = value; } }
 		public Vector3 localScale { get { return ls; } set { ls = value; } }
 		public Vector3 localEulerAngles { get { return lr.eulerAngles; } set { lr = Quaternion.Euler(value); } }
 
@@ -32,8 +30,6 @@ namespace UnityEngine
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 lossyScale { get { return (object)parentT == null ? ls : Vector3.Scale(parentT.lossyScale, ls); } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
 
 		public Transform root
 		{
@@ -46,8 +42,6 @@ namespace UnityEngine
 		}
 
 		public Transform parent { get { return parentT; } set { SetParent(value, true); } }
-
-		public void SetParent(Transform p) { SetParent(p, true); }
 
 		public void SetParent(Transform p, bool worldPositionStays)
 		{
@@ -82,23 +76,9 @@ namespace UnityEngine
 			return new Vector3(Div(v.x, ls.x), Div(v.y, ls.y), Div(v.z, ls.z));
 		}
 
-		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z), Space.Self); }
-		public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
+		public void Translate(float x, float y, float z) { position += rotation * new Vector3(x, y, z); }
 
-		public void Translate(Vector3 translation, Space relativeTo)
-		{
-			position += relativeTo == Space.Self ? rotation * translation : translation;
-		}
-
-		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z), Space.Self); }
-		public void Rotate(Vector3 eulerAngles) { Rotate(eulerAngles, Space.Self); }
-
-		public void Rotate(Vector3 eulerAngles, Space relativeTo)
-		{
-			Quaternion q = Quaternion.Euler(eulerAngles);
-			if (relativeTo == Space.Self) lr = lr * q;
-			else rotation = q * rotation;
-		}
+		public void Rotate(float x, float y, float z) { lr = lr * Quaternion.Euler(x, y, z); }
 
 		public void RotateAround(Vector3 point, Vector3 axis, float angle)
 		{
@@ -107,8 +87,6 @@ namespace UnityEngine
 			rotation = q * rotation;
 		}
 
-		public void LookAt(Transform target) { LookAt(target.position); }
-
 		public void LookAt(Vector3 worldPosition)
 		{
 			Vector3 d = worldPosition - position;
@@ -116,7 +94,6 @@ namespace UnityEngine
 		}
 
 		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int index) { return children[index]; }
 
 		public Transform Find(string name)
 		{
@@ -133,7 +110,5 @@ namespace UnityEngine
 		}
 
 		public Transform FindChild(string name) { return Find(name); }
-
-		public IEnumerator GetEnumerator() { return new List<Transform>(children).GetEnumerator(); }
 	}
 }

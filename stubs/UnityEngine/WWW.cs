@@ -14,13 +14,10 @@ namespace UnityEngine
 		byte[] body = new byte[0];
 		string failure;
 
-		public string url { get; private set; }
-
 		public WWW(string url) : this(url, null, null) { }
 
 		public WWW(string url, byte[] postData, Hashtable headers)
 		{
-			this.url = url;
 			HttpRequestMessage request = new HttpRequestMessage(postData == null ? HttpMethod.Get : HttpMethod.Post, url);
 			if (postData != null)
 			{
@@ -52,7 +49,6 @@ namespace UnityEngine
 
 		public bool isDone { get { return done; } }
 		public string error { get { return done ? failure : null; } }
-		public byte[] bytes { get { return body; } }
 		public string text { get { return System.Text.Encoding.UTF8.GetString(body); } }
 
 		public Texture2D texture

@@ -3,10 +3,7 @@ using UnityEngine;
 
 public class tk2dFadingScript : MonoBehaviour
 {
-	public int fadeCount;
-
 	public void startFading()
 	{
-		fadeCount++;
 	}
 }

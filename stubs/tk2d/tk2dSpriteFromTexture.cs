@@ -4,10 +4,8 @@ using UnityEngine;
 public class tk2dSpriteFromTexture : MonoBehaviour
 {
 	public Texture texture;
-	public int buildCount;
 
 	public void ForceBuild()
 	{
-		buildCount++;
 	}
 }

@@ -3,8 +3,5 @@ namespace UnityEngine.SocialPlatforms
 {
 	public interface IAchievement
 	{
-		string id { get; }
-		double percentCompleted { get; }
-		bool completed { get; }
 	}
 }

@@ -5,11 +5,8 @@ namespace UnityEngine.SocialPlatforms
 {
 	public class LocalUser : ILocalUser
 	{
-		public bool authenticated { get; internal set; }
-
 		public void Authenticate(Action<bool> callback)
 		{
-			authenticated = true;
 			callback?.Invoke(true);
 		}
 	}
@@ -18,10 +15,9 @@ namespace UnityEngine.SocialPlatforms
 	{
 		public string id { get; internal set; }
 		public double percentCompleted { get; internal set; }
-		public bool completed { get { return percentCompleted >= 100.0; } }
 	}
 
-	public class Score : IScore
+	public class Score
 	{
 		public string leaderboardID { get; internal set; }
 		public long value { get; internal set; }
