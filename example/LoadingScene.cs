@@ -91,7 +91,7 @@ public static class LoadingScene
 		result.rateUs = SceneKit.Make<RateUsScript>("RateUs", resultGo, false);
 		result.levelUpScreen = SceneKit.Make("LevelUp", resultGo, false);
 		result.levelUpScreen.AddComponent<LevelUpScript>();
-		SceneKit.Tween(result.levelUpScreen);
+		result.levelUpScreen.transform.localPosition = SceneKit.Tween(result.levelUpScreen).positionTarget[1];
 		result.btnRetry = SceneKit.Button("BtnRetry", resultGo, resultGo, false);
 		result.RetryButton = SceneKit.Tween(result.btnRetry);
 		result.btnContinue = SceneKit.Button("BtnNext", resultGo, resultGo);

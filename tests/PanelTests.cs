@@ -31,7 +31,6 @@ public class PanelTests : GameTest
 
 		GameObject levelUp = Find("LevelUp");
 		AnimateTweenUsingPositionArray slide = levelUp.GetComponent<AnimateTweenUsingPositionArray>();
-		levelUp.transform.localPosition = slide.positionTarget[1];
 		PreferenceManager.setPlayerXP(100);
 		Get<HudScript>().lvlComplete();
 		for (int i = 0; i < 60 && !levelUp.activeSelf; i++)
