@@ -615,6 +615,7 @@ public class EnemyScript : MonoBehaviour {
 				Methods.playSound(attackStoneSound);
 				}
                   
+			playerScript.CalculateEnemyDirection (transform);
 			playerScript.setDamage (fireDamage,unitId,isThrower);
 			
 			yield return new WaitForSeconds(0.6f);

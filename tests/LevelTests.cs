@@ -98,6 +98,7 @@ public class LevelTests : LevelTest
 		Assert.Equal("LEVEL FAILED", Text("Title"));
 		Assert.Equal("0", Text("CoinsText"));
 		Assert.Equal(0, PreferenceManager.getPlayerCoins());
+		Assert.Equal(0, PreferenceManager.getUntouchable());
 		Assert.True(Find("BtnRetry").activeSelf);
 		Assert.False(Find("BtnNext").activeSelf);
 		Assert.Equal(2, PreferenceManager.getLevelNumber());
