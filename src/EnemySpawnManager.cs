@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using System.Collections.Generic;
 
 public class EnemySpawnManager : MonoBehaviour {
 
@@ -12,7 +11,6 @@ public class EnemySpawnManager : MonoBehaviour {
 	public float spawnDelay = 3f;
 
 	private AsLevelManager levelManager;
-	private List<EnemyScript> plannedEnemies = new List<EnemyScript>();
 	private bool isCountingKills;
 
 	void OnEnable() {
@@ -26,7 +24,6 @@ public class EnemySpawnManager : MonoBehaviour {
 	public void startSpawning() {
 		levelManager = new AsLevelManager();
 		LMC.g_enemyUnitsRemaining = levelManager.getTotalEnemies();
-		plannedEnemies.Clear();
 		if (PreferenceManager.getGameTutorialShowin()) {
 			isCountingKills = true;
 			StartCoroutine(spawnRoutine());
@@ -37,19 +34,14 @@ public class EnemySpawnManager : MonoBehaviour {
 		int id = levelManager.generateEnemyId();
 		while (id != -1) {
 			yield return new WaitForSeconds(spawnDelay);
-			plannedEnemies.Add(spawnEnemy(id, Random.Range(0, spawnPoints.Length), levelManager.getEnemyHealth(id), false, false));
+			spawnEnemy(id, Random.Range(0, spawnPoints.Length), levelManager.getEnemyHealth(id), false, false);
 			id = levelManager.generateEnemyId();
 		}
 	}
 
 	void onEnemyKilled() {
-		if (!isCountingKills || plannedEnemies.Count < levelManager.getTotalEnemies()) {
+		if (!isCountingKills || LMC.g_enemyUnitsRemaining > 0) {
 			return;
-		}
-		for (int i = 0; i < plannedEnemies.Count; i++) {
-			if (plannedEnemies[i].health > 0) {
-				return;
-			}
 		}
 		isCountingKills = false;
 		if (levelManager.getBossHealth() > 0) {
@@ -76,7 +68,7 @@ public class EnemySpawnManager : MonoBehaviour {
 		spawnEnemy(unitId, spawnPointIndex, health, showArrow, invulnerable);
 	}
 
-	EnemyScript spawnEnemy(int unitId, int spawnPointIndex, float health, bool showArrow, bool invulnerable) {
+	void spawnEnemy(int unitId, int spawnPointIndex, float health, bool showArrow, bool invulnerable) {
 		EnemyScript enemy = PoolHandler.Instance.getEnemy((LMC.UnitId)unitId, spawnPoints[spawnPointIndex].position);
 		float stopDistance = stopDistances[unitId];
 		enemy.Invulnerable = invulnerable;
@@ -99,7 +91,6 @@ public class EnemySpawnManager : MonoBehaviour {
 		} else if (enemy is EnemyBossScript boss) {
 			boss.onBossSpawn(health, stopDistance, null);
 		}
-		return enemy;
 	}
 
 	public void callLevelComplete() {
