@@ -6,13 +6,6 @@ using Xunit;
 
 public class AdsTests : GameTest
 {
-	public AdsTests()
-	{
-		TapdaqTest.MainMenuNativeAd_State = false;
-		Static(typeof(AdManager), "bannerView").SetValue(null, null);
-		Static(typeof(AdManager), "interstitial").SetValue(null, null);
-	}
-
 	static FieldInfo Static(Type type, string name)
 	{
 		return type.GetField(name, BindingFlags.NonPublic | BindingFlags.Static);

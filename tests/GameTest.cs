@@ -9,11 +9,14 @@ using Object = UnityEngine.Object;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Each test starts on a fresh engine, a new preferences file and Constants as at start; the scenes are the example's.
+// Each test starts on a fresh engine, a new preferences file and the game's static fields as at start; the scenes are the example's.
 public abstract class GameTest : IDisposable
 {
-	static readonly FieldInfo[] constants = typeof(Constants).GetFields(BindingFlags.Public | BindingFlags.Static).Where(f => !f.IsLiteral && !f.IsInitOnly).ToArray();
-	static readonly Dictionary<FieldInfo, object> startValues = constants.ToDictionary(f => f, f => f.GetValue(null));
+	static readonly Dictionary<FieldInfo, object> startValues = typeof(Constants).Assembly.GetTypes()
+		.Where(t => !t.ContainsGenericParameters)
+		.SelectMany(t => t.GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.DeclaredOnly))
+		.Where(f => !f.IsLiteral && !f.IsInitOnly)
+		.ToDictionary(f => f, f => f.GetValue(null));
 
 	readonly string prefs = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid() + ".prefs");
 
@@ -21,10 +24,8 @@ public abstract class GameTest : IDisposable
 	{
 		Environment.SetEnvironmentVariable("GAME_PREFS", prefs);
 		EngineHost.Reset();
-		foreach (FieldInfo f in constants)
-			f.SetValue(null, startValues[f]);
-		LMC.g_enemiesKilled = 0;
-		LMC.g_enemyUnitsRemaining = 0;
+		foreach (KeyValuePair<FieldInfo, object> start in startValues)
+			start.Key.SetValue(null, start.Value);
 		InAppHandler.receiptServerUrl = ReceiptServer.Start();
 		Scenes.Register();
 		UnityEngine.Random.seed = 7;

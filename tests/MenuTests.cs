@@ -4,11 +4,6 @@ using Xunit;
 
 public class MenuTests : GameTest
 {
-	public MenuTests()
-	{
-		TapdaqTest.MainMenuNativeAd_State = false;
-	}
-
 	static bool Active(string name)
 	{
 		return Find(name).activeInHierarchy;
