@@ -44,18 +44,20 @@ namespace UnityEngine
 				centers[i] = live[i].WorldCenter;
 				radii[i] = live[i].WorldRadius;
 			}
-			touching.RemoveWhere(p => !p.Item1.Live || !p.Item2.Live || !Near(p.Item1, p.Item2));
+			touching.RemoveWhere(p => !p.Item1.Live || !p.Item2.Live);
 			for (int i = 0; i < n; i++)
 				for (int j = i + 1; j < n; j++)
 				{
 					Collider a = live[i], b = live[j];
-					if ((object)a.go == b.go || Vector3.Distance(centers[i], centers[j]) > radii[i] + radii[j] || !touching.Add((a, b))) continue;
-					if (a.Live && b.Live) EngineHost.Send(a.go, "OnTriggerEnter", b, true, false);
-					if (a.Live && b.Live) EngineHost.Send(b.go, "OnTriggerEnter", a, true, false);
+					if ((object)a.go == b.go || !(a.isTrigger || b.isTrigger)) continue;
+					if (Vector3.Distance(centers[i], centers[j]) > radii[i] + radii[j]) touching.Remove((a, b));
+					else if (touching.Add((a, b)))
+					{
+						if (a.Live && b.Live) EngineHost.Send(a.go, "OnTriggerEnter", b, true, false);
+						if (a.Live && b.Live) EngineHost.Send(b.go, "OnTriggerEnter", a, true, false);
+					}
 				}
 		}
-
-		static bool Near(Collider a, Collider b) { return Vector3.Distance(a.WorldCenter, b.WorldCenter) <= a.WorldRadius + b.WorldRadius; }
 
 		internal static void Clear() { touching.Clear(); }
 	}
