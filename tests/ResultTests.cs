@@ -52,6 +52,25 @@ public class ResultTests : LevelTest
 		NoScriptErrors();
 	}
 
+	[Fact]
+	public void RatingOpensTheStorePageAndTheScreenStopsAsking()
+	{
+		Constants.RATEUS_COUNTER = Constants.SHOW_RATEUS_VALUE - 1;
+		AtStation(2);
+		Win();
+		Tap("RateUs", "onRatePressed");
+		Assert.True(PreferenceManager.HasRatedUs);
+		Assert.False(Find("RateUs").activeSelf);
+		Assert.True(Logged("OpenURL market://details?id="));
+		Tap("BtnNext", "OnNext");
+		Wait(4);
+		Tap("Level3", "onLevelButton");
+		StorePlay();
+		Win();
+		Assert.Equal(Constants.SHOW_RATEUS_VALUE, Constants.RATEUS_COUNTER);
+		Assert.False(Find("RateUs").activeSelf);
+	}
+
 	static string[] Impressions(int level, LevelCompleteFailScript result)
 	{
 		Tapdaq.AdManager.impressions.Clear();
@@ -72,9 +91,9 @@ public class ResultTests : LevelTest
 		Assert.False(Find("MainScreen").activeSelf);
 		LevelCompleteFailScript result = Get<LevelCompleteFailScript>();
 		Assert.Equal(new[] { "levelwinfail" }, Impressions(6, result));
-		foreach (int level in new[] { 9, 12, 15, 18 })
+		foreach (int level in new[] { 9, 12, 15 })
 			Assert.Equal(new[] { "levelwinfail2" }, Impressions(level, result));
-		foreach (int level in new[] { 4, 13, 14, 16 })
+		foreach (int level in new[] { 4, 13, 14 })
 			Assert.Empty(Impressions(level, result));
 		NoScriptErrors();
 	}

@@ -1,13 +1,6 @@
-// Stand-in for the Unity engine's AnimationCurve and Keyframe (not the real engine).
+// Stand-in for the Unity engine's AnimationCurve (not the real engine).
 namespace UnityEngine
 {
-	public struct Keyframe
-	{
-		public float time, value;
-
-		public Keyframe(float time, float value) { this.time = time; this.value = value; }
-	}
-
 	public class AnimationCurve
 	{
 		public Keyframe[] keys;

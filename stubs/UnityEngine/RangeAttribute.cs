@@ -1,13 +1,8 @@
-// Stand-in for the Unity engine's inspector attributes (not the real engine).
+// Stand-in for the Unity engine's Range attribute (not the real engine).
 using System;
 
 namespace UnityEngine
 {
-	[AttributeUsage(AttributeTargets.Field)]
-	public class SerializeField : Attribute
-	{
-	}
-
 	[AttributeUsage(AttributeTargets.Field)]
 	public class RangeAttribute : Attribute
 	{
