@@ -24,6 +24,7 @@ public static class LoadingScene
 		playerGo.AddComponent<NavMeshAgent>();
 		PlayerScript player = playerGo.AddComponent<PlayerScript>();
 		GameObject cam = SceneKit.Make("PlayerCamera", playerGo, new Vector3(0, 0.5f, 0));
+		cam.tag = "MainCamera";
 		MouseLook mouseLook = cam.AddComponent<MouseLook>();
 		GameObject guns = SceneKit.Make("Guns", cam);
 		mouseLook.guns = new GameObject[STATCONSTANTS.gunAttack.Length];

@@ -242,13 +242,11 @@ public class AsLevelManager
 
 	public bool IsBossLevel()
 	{
-		return false;
+		return isBossLvl;
 	}
 
 	public int calculateStagebonus(float healthPercent = 100.0f)
 	{
-		// Starts at 1 star and adds 1 when health is at least 70 percent. IsBossLevel always
-		// returns false, so the result is 1 or 2.
 		int bonus = 1;
 		if(healthPercent >= 70.0f) //if health Percent is greater than 70 then award 1 bonus star
 		{

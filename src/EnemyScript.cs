@@ -111,6 +111,7 @@ public class EnemyScript : MonoBehaviour {
 		isCrawling = false;
 		isDownFirstTime = false;
 		shouldBeAngry = false;
+		isAngry = false;
 		Methods.playSound (spawnSound);
 		// Roughly a 20% chance this life can fall and crawl once health drops below half.
 		shouldCrawl = (UnityEngine.Random.Range (0, 100) < 20) ? true : false;
@@ -139,7 +140,6 @@ public class EnemyScript : MonoBehaviour {
 		setColliderStanding ();
 		Constants.UNITS_IN_SCENE++;
 		Constants.totalSpawn++;
-		LMC.g_enemiesKilled++;
 
 		healthScript = gameObject.GetComponent<HealthScript> ();
 
@@ -520,6 +520,7 @@ public class EnemyScript : MonoBehaviour {
 		if (health <= 0 && isAlive)
         {
 			LMC.g_enemyUnitsRemaining--;
+			LMC.g_enemiesKilled++;
 			Constants.UNITS_IN_SCENE--;
 			// Once one enemy remains, kill-shot mode starts after a 1.2s check.
 			if(LMC.g_enemyUnitsRemaining==1){

@@ -152,6 +152,7 @@ public class LevelCompleteFailScript : MonoBehaviour {
 
 	public void HideWinFailTapdaq(){
 		FindObjectOfType<TapdaqTest>().HideTapdaqLevelWinFailAd();
+		MainScreen.SetActive(true);
 	}
 
 	/// <summary>

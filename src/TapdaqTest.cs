@@ -123,6 +123,7 @@ public class TapdaqTest : MonoBehaviour {
 		Adpanel.SetActive (false);
 		camera.SetActive (false);
 		Tapdaq.AdManager.SendNativeClick (nativeAd);
+		LevelCompleteFailScript.IsCandyCrsuhAdShowing = false;
 	}
 
 	void RequestNativeAd()
@@ -188,6 +189,7 @@ public class TapdaqTest : MonoBehaviour {
 		Adpanel.SetActive (true);
 		iTween.ScaleTo (Adpanel, new Vector3 (0.8f, 0.8f, 0.8f), 2);
 		FullScreenAdshowing=true;
+		LevelCompleteFailScript.IsCandyCrsuhAdShowing = true;
 	}
 
 	void Update(){

@@ -137,6 +137,14 @@ public class EnemyTests : GameTest
 		Wait(0.5f);
 		Assert.Equal(ZombieAnimationHandler.AnimState.Crawl, State(crawler));
 		Assert.Equal(ZombieAnimationHandler.AnimState.Running, State(angry));
+		angry.setDamage(100);
+		Wait(2.1f);
+		UnityEngine.Random.seed = 2;
+		spawner.tutorialSpawn(0, 0, 1, false, false);
+		Wait(0.1f);
+		Assert.True(angry.gameObject.activeSelf);
+		angry.setDamage(20);
+		Assert.Equal(ZombieAnimationHandler.AnimState.Running, State(angry));
 		NoScriptErrors();
 	}
 
@@ -192,17 +200,21 @@ public class EnemyTests : GameTest
 		Get<HudScript>().updateHUD();
 		EnemyScript soldier = Spawn(spawner, 0);
 		Transform skull = Find("Skull1").transform;
-		Renderer seen = soldier.healthScript.renderObject.renderer;
-		seen.isVisible = false;
+		Transform cam = Find("PlayerCamera").transform;
 		Assert.True(skull.gameObject.activeSelf);
+		Wait(0.1f);
+		Assert.Equal(Vector3.zero, skull.localScale);
+		cam.localEulerAngles = new Vector3(0, -80, 0);
 		Wait(0.1f);
 		Assert.Equal(new Vector3(290, 0, 0), skull.localPosition);
 		Assert.Equal(Vector3.one, skull.localScale);
+		cam.localEulerAngles = new Vector3(0, 80, 0);
 		soldier.transform.position = new Vector3(-20, 0, 0);
 		Wait(0.1f);
 		Assert.Equal(new Vector3(-290, 0, 0), skull.localPosition);
 		Assert.Equal(new Vector3(-1, 1, 1), skull.localScale);
-		seen.isVisible = true;
+		cam.localEulerAngles = Vector3.zero;
+		soldier.transform.position = new Vector3(0, 0, 20);
 		Wait(0.1f);
 		Assert.Equal(Vector3.zero, skull.localScale);
 		soldier.setDamage(100);

@@ -57,6 +57,8 @@ public class PlanTests : GameTest
 		AsLevelManager twenty = new AsLevelManager(20);
 		Assert.Equal(21, twenty.getTotalEnemies());
 		Assert.Equal(800f, twenty.getBossHealth());
+		Assert.Equal(4, twenty.calculateStagebonus());
+		Assert.Equal(800, twenty.calculateStageCompletionCash());
 
 		Constants.currentMissionType = Constants.MissionType.Timed;
 		AsLevelManager timed = new AsLevelManager(2);

@@ -6,7 +6,8 @@ public class ResultTests : LevelTest
 {
 	static void Win()
 	{
-		WaitFor(() => LMC.g_enemiesKilled > 0, 10);
+		WaitFor(() => LiveEnemy() != null, 10);
+		LiveEnemy().setDamage(1000);
 		if (Find("NewUnitPanel").activeSelf)
 			Tap("NewUnitPanel", "onYes");
 		Get<EnemySpawnManager>().callLevelComplete();
@@ -26,8 +27,7 @@ public class ResultTests : LevelTest
 		Win();
 		Assert.True(Social.achievements.ContainsKey("ACHIEVEMENT_ID_UNTOUCHABLE_1"));
 		Assert.True(Find("RateUs").activeSelf);
-		int xp = PreferenceManager.getPlayerXP();
-		Assert.True(xp > 0 && xp < 100);
+		Assert.Equal(STATCONSTANTS.XP_PER_KILL, PreferenceManager.getPlayerXP());
 		Wait(5);
 		Assert.False(Find("LevelUp").activeSelf);
 		Tap("RateUs", "onLaterPressed");
@@ -95,6 +95,14 @@ public class ResultTests : LevelTest
 			Assert.Equal(new[] { "levelwinfail2" }, Impressions(level, result));
 		foreach (int level in new[] { 4, 13, 14 })
 			Assert.Empty(Impressions(level, result));
+		Tap("BtnNext", "OnNext");
+		Wait(4);
+		Assert.True(Find("LevelCompleteFail").activeSelf);
+		Tap("TapdaqTest", "closeAdfullScreenCross");
+		Tap("BtnNext", "OnNext");
+		Assert.True(Find("MainScreen").activeSelf);
+		Wait(4);
+		Assert.True(Find("LevelMap").activeSelf);
 		NoScriptErrors();
 	}
 
@@ -103,7 +111,9 @@ public class ResultTests : LevelTest
 	{
 		PreferenceManager.setEnergy(15);
 		AtStation(2);
+		WaitFor(() => LiveEnemy() != null, 10);
 		Get<HudScript>().gameOver();
+		Assert.Equal(0, PreferenceManager.getPlayerXP());
 		Tap("BtnRetry", "OnRetry");
 		Wait(0.5f);
 		Assert.Equal(5, PreferenceManager.getEnergy(), 1);
