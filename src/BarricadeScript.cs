@@ -15,6 +15,8 @@ public class BarricadePiece :MonoBehaviour
 
 	public void reset()
 	{
+		CancelInvoke ("recycle");
+		rigidbody.isKinematic = true;
 		transform.localPosition = StartingPosition;
 		transform.localEulerAngles = StartingRotation;
 

@@ -56,7 +56,6 @@ public class EnemyMGJeepScript : EnemyScript
                     Constants.NEW_UNIT_DIRECTION = Methods.GetNewUnitDirection(transform);
                     hud.onNewUnitSpawn();
                 }
-                onThrow();
             }
 
             onThrow();

@@ -179,8 +179,8 @@ public class EnemyScript : MonoBehaviour {
 			{
 				target = GameObject.FindGameObjectWithTag("Player");
 				targetTransform =target.transform;
-				playerScript = target.GetComponent<PlayerScript>();
 			}
+			playerScript = GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerScript>();
 
 			if(MuzzleFlash != null)
 			{
@@ -211,8 +211,6 @@ public class EnemyScript : MonoBehaviour {
 			StartCoroutine("moveToTargetSimple");
 		}
 		healthScript.enabled = false;
-		// playerScript is only set outside PointAtoB missions, so this line needs a prior
-		// non-PointAtoB spawn of this object.
 		skull = hud.unitDirection.showSkull (playerScript.controlScript.transform, transform, healthScript.renderObject.renderer);
 	}
 
@@ -502,7 +500,8 @@ public class EnemyScript : MonoBehaviour {
 				if (anim != null) {
 					anim.playAnimation (ZombieAnimationHandler.AnimState.Running);
 				}
-				self.speed = ANGRY_SPEED;
+				if (self != null)
+					self.speed = ANGRY_SPEED;
 			}
 			// Restarts the hit timer so repeated hits extend the stagger rather than stacking
 			// coroutines.

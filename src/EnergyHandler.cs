@@ -40,7 +40,7 @@ public class EnergyHandler : MonoBehaviour {
 	public static EnergyHandler GetInstance()
 	{
 		if (Instance == null)
-						Instance = new EnergyHandler ();
+						Instance = new GameObject ("EnergyHandler").AddComponent<EnergyHandler> ();
 		return Instance;
 	}
 
@@ -60,6 +60,8 @@ public class EnergyHandler : MonoBehaviour {
 		{
 			readStartingTime ();
 			setStartingEnergy ();
+			saveTime ();
+			previousRealTime = Time.realtimeSinceStartup;
 		}
 	}
 
@@ -69,7 +71,7 @@ public class EnergyHandler : MonoBehaviour {
 		// changed.
 		dtEstimated = Time.realtimeSinceStartup-previousRealTime;
 		previousRealTime = Time.realtimeSinceStartup;
-		currentEnergy +=  dtEstimated/MAX_SEC_TO_REFILL_ENERGY;		
+		currentEnergy +=  dtEstimated/TIME_PER_ONE_ENERGY;		
 		currentEnergy = currentEnergy>=MAX_ENERGY?MAX_ENERGY:currentEnergy;
 		REMAINING_TIME_IN_SECONDS = (MAX_ENERGY-currentEnergy)*TIME_PER_ONE_ENERGY;
 	}
@@ -108,6 +110,7 @@ public class EnergyHandler : MonoBehaviour {
 		// costs 10.
 		currentEnergy -= ENERGY_PER_LEVEL;
 		PreferenceManager.setEnergy (currentEnergy);
+		saveTime ();
 	}
 	
 	public bool isEnergyAvailable()

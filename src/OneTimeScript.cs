@@ -33,8 +33,8 @@ public class OneTimeScript : MonoBehaviour {
 
 	void Start () {
 		Constants.promoString = "Promo";
-		setDetails ();
 		GAManager.Instance.LogDesignEvent (Constants.promoString);
+		setDetails ();
 	}
 
 	void setDetails()

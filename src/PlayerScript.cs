@@ -44,6 +44,7 @@ public class PlayerScript : MonoBehaviour
     private Bullet hitBullet;
 
     private bool isDead;
+    private bool isDying;
 
 
 
@@ -307,8 +308,9 @@ public class PlayerScript : MonoBehaviour
 
         // Health is not clamped, so it can be negative here. An immortal player still hears the
         // death sound but does not fall.
-        if (health <= 0)
+        if (health <= 0 && !isDying)
         {
+            isDying = true;
             BloodSplat.gameObject.SetActive(false);
             Methods.stopSound(heartBeatSound);
             Methods.playSound(deathSound);
@@ -329,8 +331,8 @@ public class PlayerScript : MonoBehaviour
 
     private void hitEffect()
     {
-        hitEffects[hitCounts % (hitEffects.Length - 1)].gameObject.SetActive(true);
-        StartCoroutine(HitFadeRoutine(hitEffects[hitCounts % (hitEffects.Length - 1)].gameObject, 0.5f));
+        hitEffects[hitCounts % hitEffects.Length].gameObject.SetActive(true);
+        StartCoroutine(HitFadeRoutine(hitEffects[hitCounts % hitEffects.Length].gameObject, 0.5f));
         hitCounts++;
         if (hitCounts >= hitEffects.Length)
         {
@@ -435,7 +437,7 @@ public class PlayerScript : MonoBehaviour
             Quaternion _targetRotation = Quaternion.identity;
 
             _targetRotation = Quaternion.Euler(targetTransform.eulerAngles);
-            Quaternion.RotateTowards(transform.rotation, _targetRotation, 30 * Time.deltaTime);
+            transform.rotation = Quaternion.RotateTowards(transform.rotation, _targetRotation, 30 * Time.deltaTime);
         }
         Methods.stopSound(completeSound);
         if (!PreferenceManager.getGameTutorialShowin())

@@ -168,9 +168,6 @@ public class TapdaqTest : MonoBehaviour {
 	public void ShowRegularTapdaq()
 	{
 		if (LevelWinFail2AdLoaded) {
-			// A fresh ad is fetched for the placement here, and the impression below is reported
-			// for that ad.
-			nativeAd = Tapdaq.AdManager.GetNativeAd (TDNativeAdType.TDNativeAdType1x1Large,"levelwinfail2");
 			NativeAdFullScreenDisplayImpression ();
 			StartCoroutine ("ShowRegularTapdaqRoutine");
 			GAManager.Instance.LogDesignEvent("TAPDAQ:FullScreen:AdDisplay");
@@ -228,9 +225,6 @@ public class TapdaqTest : MonoBehaviour {
 		// Shows nothing until a main menu ad has loaded, or while DisbalMainMenuAd is set.
 		if (MainMenuNativeAd_State && !DisbalMainMenuAd) {
 			
-			// The ad fetched here under the literal "mainmenu" is the one that receives the
-			// impression and later clicks.
-			nativeAd_MainMenu=Tapdaq.AdManager.GetNativeAd(TDNativeAdType.TDNativeAdType1x1Large,"mainmenu");
 			camera.SetActive (true);
 			Adpanel_MainMenu.SetActive (true);
 			// Across this class, position index 0 is used to show a panel and 1 to hide it.
@@ -271,9 +265,6 @@ public class TapdaqTest : MonoBehaviour {
 	public void ShowTapdaqLevelWinFailAd()
 	{
 		if (LevelWinFail1AdLoaded) {
-			// The ad fetched here under the literal "levelwinfail" is the one that receives the
-			// impression and later clicks.
-			nativeAd_LevelWinFail1=Tapdaq.AdManager.GetNativeAd(TDNativeAdType.TDNativeAdType1x1Large,"levelwinfail");
 			camera.SetActive (true);
 			Adpanel_LevelWinFail1.SetActive (true);
 			if (Adpanel_LevelWinFail1 != null) {

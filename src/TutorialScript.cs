@@ -334,6 +334,7 @@ public class TutorialScript : MonoBehaviour
 
 
 	public void OnAirStrikePressed(){
+		HudScript.OnAirstrikePressed -= OnAirStrikePressed;
 		AdManager.GA_GameplayTutorial_String = AdManager.GA_GameplayTutorial_String+":Gernade";
 		GAManager.Instance.LogDesignEvent(AdManager.GA_GameplayTutorial_String);
 		hud.OnResumePressed();
@@ -366,6 +367,7 @@ public class TutorialScript : MonoBehaviour
 	}
 
 	public void OnCourchlPressed(){
+		MouseLook.OnCrouchBtnPressed -= OnCourchlPressed;
 		hud.OnResumePressed ();
 		crouchArrow.SetActive (false);
 		enableCollider (courchBtn, false);

@@ -54,9 +54,10 @@ public class AdsTests : GameTest
 		Load("Menus");
 		Wait(6);
 		Assert.True(Find("MainMenuAdPanel").activeSelf);
-		Assert.Equal("mainmenu", Tapdaq.AdManager.impressions[^1].tag);
+		TapdaqTest tapdaq = Get<TapdaqTest>();
+		Assert.Same(tapdaq.adSprite_MainMenu.texture, Tapdaq.AdManager.impressions[^1].creativeImage);
 		Tap("TapdaqTest", "onclickMainMenuNativeAdBanner");
-		Assert.Equal("mainmenu", Assert.Single(Tapdaq.AdManager.clicks).tag);
+		Assert.Same(tapdaq.adSprite_MainMenu.texture, Assert.Single(Tapdaq.AdManager.clicks).creativeImage);
 		Wait(1);
 		Assert.Equal(1000, Find("MainMenuAdPanel").transform.localPosition.y, 1);
 		Wait(3);
@@ -65,11 +66,13 @@ public class AdsTests : GameTest
 		Tap("TapdaqTest", "ShowRegularTapdaq");
 		Wait(0.1f);
 		Assert.True(Find("Adpanel").activeSelf);
-		Assert.Equal("levelwinfail2", Tapdaq.AdManager.impressions[^1].tag);
+		Assert.Same(tapdaq.ad.texture, Tapdaq.AdManager.impressions[^1].creativeImage);
 		EngineHost.PressKey(KeyCode.Escape);
 		EngineHost.Step(1f / 30f);
 		Assert.False(Find("Adpanel").activeSelf);
 		Assert.Contains("Design:TAPDAQ:CandyCrush:Close:BackKey", GA.Events);
+		Tap("TapdaqTest", "ShowTapdaqLevelWinFailAd");
+		Assert.Same(tapdaq.adSprite_LevelWinFail1.texture, Tapdaq.AdManager.impressions[^1].creativeImage);
 		NoScriptErrors();
 	}
 

@@ -145,6 +145,10 @@ public class EnemyTests : GameTest
 		Assert.True(angry.gameObject.activeSelf);
 		angry.setDamage(20);
 		Assert.Equal(ZombieAnimationHandler.AnimState.Running, State(angry));
+		// Out of its firing range, a copter is still flying when the hit enrages it.
+		spawner.spawnPoints[3].localPosition *= 3;
+		Spawn(spawner, 5, 3, 2).setDamage(10000);
+		Assert.Equal(1, Constants.kill_count_copter);
 		NoScriptErrors();
 	}
 
@@ -219,6 +223,9 @@ public class EnemyTests : GameTest
 		Assert.Equal(Vector3.zero, skull.localScale);
 		soldier.setDamage(100);
 		Assert.False(skull.gameObject.activeSelf);
+		Constants.currentMissionType = Constants.MissionType.PointAtoB;
+		Spawn(spawner, 1);
+		Assert.True(skull.gameObject.activeSelf);
 		NoScriptErrors();
 	}
 }

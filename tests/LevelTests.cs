@@ -26,7 +26,11 @@ public class LevelTests : LevelTest
 	public void LevelLostWhenTheEnemiesKillThePlayer()
 	{
 		PlayerScript player = AtStation(2);
+		int overs = 0;
+		PlayerScript.OnGameOver += () => overs++;
 		WaitFor(() => Find("LevelCompleteFail").activeSelf, 90);
+		Wait(3);
+		Assert.Equal(1, overs);
 		Assert.True(player.isPlayerDead());
 		Assert.Equal("LEVEL FAILED", Text("Title"));
 		Assert.Equal("0", Text("CoinsText"));
@@ -120,6 +124,15 @@ public class LevelTests : LevelTest
 		Assert.Equal(2, PreferenceManager.getLevelNumber());
 		Assert.True(PreferenceManager.getPlayerCash() > 0);
 		Assert.True(Logged(":Headshot:GreatJob"));
+		Tap("BtnNext", "OnNext");
+		Wait(4);
+		Tap("Level2", "onLevelButton");
+		StorePlay();
+		Tap("BtnCrouch", "onCrouchPressed");
+		Tap("BtnAirstrike", "onAirstrikePressed");
+		Wait(5.5f);
+		Assert.False(Get<TutorialScript>().crouchUpDialogue.activeSelf);
+		Assert.True(Find("BtnAirstrike").collider.enabled);
 		NoScriptErrors();
 	}
 }

@@ -117,6 +117,10 @@ public class MenuTests : GameTest
 		Load("Menus");
 		Assert.InRange(PreferenceManager.getEnergy(), 69.9f, 70.1f);
 		Assert.Equal("70", Find("txtEnergy").GetComponent<TextMesh>().text);
+		Wait(15);
+		// The clock has not moved, so the next scene credits no more time.
+		Load("Menus");
+		Assert.Equal(0.7f, EnergyHandler.Instance.getEnergyInPercent(), 3);
 		AwayFor(80, 1500);
 		Load("Menus");
 		Assert.Equal(100f, PreferenceManager.getEnergy());

@@ -114,9 +114,10 @@ public class ResultTests : LevelTest
 		WaitFor(() => LiveEnemy() != null, 10);
 		Get<HudScript>().gameOver();
 		Assert.Equal(0, PreferenceManager.getPlayerXP());
+		float played = Time.realtimeSinceStartup;
 		Tap("BtnRetry", "OnRetry");
 		Wait(0.5f);
-		Assert.Equal(5, PreferenceManager.getEnergy(), 1);
+		Assert.Equal(5 + played / 30, PreferenceManager.getEnergy(), 2);
 		Assert.True(Find("Store").activeSelf);
 		StorePlay();
 		Get<HudScript>().gameOver();
@@ -125,7 +126,7 @@ public class ResultTests : LevelTest
 		Assert.True(Logged("Not Enough Energy"));
 		Assert.NotNull(Get<MainMenu>());
 		Assert.Null(Get<PlayerScript>());
-		Assert.Equal(5, PreferenceManager.getEnergy(), 1);
+		Assert.Equal(5 + played / 30, PreferenceManager.getEnergy(), 2);
 		NoScriptErrors();
 	}
 }
