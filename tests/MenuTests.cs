@@ -118,9 +118,9 @@ public class MenuTests : GameTest
 		Assert.InRange(PreferenceManager.getEnergy(), 69.9f, 70.1f);
 		Assert.Equal("70", Find("txtEnergy").GetComponent<TextMesh>().text);
 		Wait(15);
-		// The clock has not moved, so the next scene credits no more time.
+		// A new scene credits the wall clock's time since the last, which has hardly moved.
 		Load("Menus");
-		Assert.Equal(0.7f, EnergyHandler.Instance.getEnergyInPercent(), 3);
+		Assert.InRange(EnergyHandler.Instance.getEnergyInPercent(), 0.699f, 0.702f);
 		AwayFor(80, 1500);
 		Load("Menus");
 		Assert.Equal(100f, PreferenceManager.getEnergy());
