@@ -286,7 +286,7 @@ public class EnemyScript : MonoBehaviour {
 					stopFiring ();
 				}
 			}
-			yield return Methods._sync(this);
+			yield return null;
 		}
 	}
 
@@ -327,7 +327,7 @@ public class EnemyScript : MonoBehaviour {
 					}
 				}
 			}
-			yield return Methods._sync(this);
+			yield return null;
 		}
 	}
 
@@ -367,7 +367,7 @@ public class EnemyScript : MonoBehaviour {
 					hasFired = false;
 				}
 			}
-			yield return Methods._sync(this);
+			yield return null;
 		}
 	}
 	
@@ -679,7 +679,7 @@ public class EnemyScript : MonoBehaviour {
 				PABRecycle();
 			}
 			distance = Vector3.Distance (transform.position, targetTransform.position);
-			yield return Methods._sync(this);
+			yield return null;
 		}
 		self.Stop();
 	}
@@ -698,7 +698,7 @@ public class EnemyScript : MonoBehaviour {
 				PABRecycle();
 			}
 			distance = Vector3.Distance (transform.position, targetTransform.position);
-			yield return Methods._sync(this);
+			yield return null;
 		}
 	}
 

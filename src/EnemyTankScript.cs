@@ -61,7 +61,7 @@ public class EnemyTankScript : EnemyScript {
 			Quaternion q = Quaternion.LookRotation(getTarget().transform.position - tankTop.transform.position);
 			// The turret turns at most speed = 200 degrees per second toward the target.
 			tankTop.transform.rotation = Quaternion.RotateTowards(tankTop.transform.rotation, q, speed * Time.deltaTime);
-			yield return Methods._sync(this);
+			yield return null;
 		}
 	}
 

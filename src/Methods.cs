@@ -54,11 +54,6 @@ public static class Methods
 		return player.transform.InverseTransformPoint(unit.position).x >= 0 ? 1 : 2;
 	}
 
-	public static object _sync(MonoBehaviour behaviour)
-	{
-		return null;
-	}
-
 	public static void pauseGame()
 	{
 		Time.timeScale = 0;

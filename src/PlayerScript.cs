@@ -410,7 +410,7 @@ public class PlayerScript : MonoBehaviour
                     yield return new WaitForEndOfFrame();
                     // The destination is reassigned every frame until the player is close enough.
                     self.destination = targetTransform.position;
-                    yield return Methods._sync(this);
+                    yield return null;
                 }
                 hudScript.switchHandler.HideStationTrain();
             }
@@ -427,7 +427,7 @@ public class PlayerScript : MonoBehaviour
             {
                 yield return new WaitForEndOfFrame();
                 self.destination = targetTransform.position;
-                yield return Methods._sync(this);
+                yield return null;
             }
             Methods.stopSound(footSteps);
         }
@@ -465,7 +465,7 @@ public class PlayerScript : MonoBehaviour
         {
             yield return new WaitForEndOfFrame();
             self.destination = targetTransform.position;
-            yield return Methods._sync(this);
+            yield return null;
         }
 
         fadeScript.startFading();
@@ -618,7 +618,7 @@ public class PlayerScript : MonoBehaviour
         {
             yield return new WaitForEndOfFrame();
             shield.transform.Rotate(0, 10 * Time.deltaTime, 0);
-            yield return Methods._sync(this);
+            yield return null;
         }    
     }
 
