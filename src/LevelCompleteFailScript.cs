@@ -279,7 +279,7 @@ public class LevelCompleteFailScript : MonoBehaviour {
 		for(int a =0; a<EnemiesStats.Length; a++){
 			// Each stats row starts 0.2 s after the previous one; for example, the fourth row (a =
 			// 3) starts at 0.6 s.
-			EnemiesStats [a].MoveToPostion (0, false, (float)a/5f);
+			EnemiesStats [a].MoveToPostion (0, false, a/5f);
 		}
 
 
@@ -395,7 +395,7 @@ public class LevelCompleteFailScript : MonoBehaviour {
 
 	void resetanimations(){
 		for(int a =0; a<EnemiesStats.Length; a++){
-			EnemiesStats [a].MoveToPostion (1, false, (float)a/5f);
+			EnemiesStats [a].MoveToPostion (1, false, a/5f);
 		}
 		CashTween.MoveToPostion(1, false, 1.3f);
 		CoinsTweens.MoveToPostion(1, false, 1.3f);

@@ -66,16 +66,16 @@ public class LevelSelection : MonoBehaviour {
 			// 14, and only the current node accepts clicks.
 			if (i < ((currentLevel % 12) - 1 )){
 				levels [i].collider.enabled = false;
-				levels [i].gameObject.GetComponent<tk2dSprite> ().SetSprite (16);
+				levels [i].GetComponent<tk2dSprite> ().SetSprite (16);
 			} else if (i == (currentLevel % 12) - 1) {
 				levels [i].collider.enabled = true;
-				levels [i].gameObject.GetComponent<tk2dSprite> ().SetSprite (16);
+				levels [i].GetComponent<tk2dSprite> ().SetSprite (16);
 				Dot.transform.parent = levels [i].transform;
 				Dot.transform.position = levels [i].transform.position;
 				LeanTween.moveLocalZ (Dot, -1f, 0.2f);
 				Dot.SetActive (true);
 			} else if (i > ((currentLevel % 11) - 1)) {
-				levels [i].gameObject.GetComponent<tk2dSprite> ().SetSprite (14);
+				levels [i].GetComponent<tk2dSprite> ().SetSprite (14);
 				levels [i].collider.enabled = false;
 			}
 		}

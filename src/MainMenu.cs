@@ -100,9 +100,9 @@ public class MainMenu : MonoBehaviour
 		// the back button can tell they were opened from the menu.
 		Constants.StoreFromMenu = true;
 		Constants.Current_Scene = Constants.Android_Scene.STORE;
-		base.gameObject.SetActive (false);
+		gameObject.SetActive (false);
 		StorePrefab.SetActive (true);
-		topBar.btnBack.gameObject.SetActive (true);
+		topBar.btnBack.SetActive (true);
 	}
 	
 	///Google Login//////

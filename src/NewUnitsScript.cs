@@ -33,7 +33,7 @@ public class NewUnitsScript : MonoBehaviour {
 			rightArrow.SetActive(true);
 			LeanTween.moveLocalX(rightArrow,-570f,0.3f).setLoopPingPong().setUseEstimatedTime(true);
 		}
-		newUnitName.text = Constants.NEW_UNIT_NAME.ToString ();
+		newUnitName.text = Constants.NEW_UNIT_NAME;
 		// Estimated time keeps these tweens moving while the game is paused here.
 		LeanTween.moveLocalY (cam, 273f, 1.5f).setUseEstimatedTime(true);
 		Methods.pauseGame ();

@@ -311,7 +311,7 @@ public class PlayerScript : MonoBehaviour
         if (health <= 0 && !isDying)
         {
             isDying = true;
-            BloodSplat.gameObject.SetActive(false);
+            BloodSplat.SetActive(false);
             Methods.stopSound(heartBeatSound);
             Methods.playSound(deathSound);
             if (!immortal)
@@ -331,8 +331,8 @@ public class PlayerScript : MonoBehaviour
 
     private void hitEffect()
     {
-        hitEffects[hitCounts % hitEffects.Length].gameObject.SetActive(true);
-        StartCoroutine(HitFadeRoutine(hitEffects[hitCounts % hitEffects.Length].gameObject, 0.5f));
+        hitEffects[hitCounts % hitEffects.Length].SetActive(true);
+        StartCoroutine(HitFadeRoutine(hitEffects[hitCounts % hitEffects.Length], 0.5f));
         hitCounts++;
         if (hitCounts >= hitEffects.Length)
         {
@@ -482,7 +482,7 @@ public class PlayerScript : MonoBehaviour
 
         // The player rides a clone of the tagged train while the original is hidden. onTrainSetOff
         // restores the old parent, and the clone is destroyed 2 s after that.
-        this.oldTrain = GameObject.FindWithTag("Trains").gameObject;
+        this.oldTrain = GameObject.FindWithTag("Trains");
         this.train = Instantiate(this.oldTrain) as GameObject;
         transform.parent = train.transform; 
         this.oldTrain.SetActive(false);

@@ -19,7 +19,6 @@ namespace UnityEngine
 			EngineHost.objects.Add(this);
 		}
 
-		public GameObject gameObject { get { return this; } }
 		public Transform transform { get { return (Transform)components[0]; } }
 		public bool activeSelf { get { return activeSelfFlag; } }
 
