@@ -338,7 +338,6 @@ public class EnemyScript : MonoBehaviour {
 	IEnumerator planeStraightRoutine()
 	{
 		customLookAt();
-		Vector3 startPos = transform.position;
 		float distance = Vector3.Distance(transform.position, target.transform.position);
 		bool hasFired = false;
 
@@ -726,7 +725,6 @@ public class EnemyScript : MonoBehaviour {
 	private void setColliderStanding()
 	{
 		CapsuleCollider collider = (CapsuleCollider)gameObject.collider;
-		Vector3 center = collider.center;
 		collider.center = new Vector3(0,0.81f,0);
 	}
 

@@ -20,8 +20,7 @@ public class GunAnimScript : MonoBehaviour {
     /// </summary>
     public void Gun1Call()
     {
-        var tweenS = LeanTween.moveLocalZ(Gun1Parent, -0.0377f, 0.35f);
-        tweenS.setOnComplete(Gun1Done);
+        LeanTween.moveLocalZ(Gun1Parent, -0.0377f, 0.35f).setOnComplete(Gun1Done);
     }
 
     private void Gun1Done()
@@ -34,8 +33,7 @@ public class GunAnimScript : MonoBehaviour {
     /// </summary>
     public void Gun2Call()
     {
-        var tweenS = LeanTween.moveLocalZ(Gun2Parent, 1.85f, 0.13f);
-        tweenS.setOnComplete(Gun2Done);
+        LeanTween.moveLocalZ(Gun2Parent, 1.85f, 0.13f).setOnComplete(Gun2Done);
     }
 
     private void Gun2Done()
@@ -48,8 +46,7 @@ public class GunAnimScript : MonoBehaviour {
     /// </summary>
     public void Gun4Call()
     {
-        var tweenS = LeanTween.moveLocalZ(gameObject, -0.07259f, 0.35f);
-        tweenS.setOnComplete(Gun4Done);
+        LeanTween.moveLocalZ(gameObject, -0.07259f, 0.35f).setOnComplete(Gun4Done);
     }
 
     private void Gun4Done()

@@ -263,8 +263,6 @@ public class LevelCompleteFailScript : MonoBehaviour {
 	}
 
 	private void updateXp(){
-		float uf = 0, up = 0;
-		Vector3 uv = Vector3.zero;
 	}
 	
 	void setEnemyDetail(){

@@ -434,9 +434,7 @@ public class PlayerScript : MonoBehaviour
         self.enabled = false;
         if (PreferenceManager.getGameTutorialShowin())
         {
-            Quaternion _targetRotation = Quaternion.identity;
-
-            _targetRotation = Quaternion.Euler(targetTransform.eulerAngles);
+            Quaternion _targetRotation = Quaternion.Euler(targetTransform.eulerAngles);
             transform.rotation = Quaternion.RotateTowards(transform.rotation, _targetRotation, 30 * Time.deltaTime);
         }
         Methods.stopSound(completeSound);

@@ -63,7 +63,6 @@ public class SkullDistance : MonoBehaviour
 	void setLeft()
 	{
 		Vector3 initialPos = transform.localPosition;
-		Vector3 initialScale = transform.localScale;
 
 		transform.localPosition = new Vector3 (LEFT_X, initialPos.y, initialPos.z);
 		// The x scale of -1 mirrors the skull so it faces left.
@@ -73,7 +72,6 @@ public class SkullDistance : MonoBehaviour
 	void setRight()
 	{
 		Vector3 initialPos = transform.localPosition;
-		Vector3 initialScale = transform.localScale;
 		
 		transform.localPosition = new Vector3 (RIGHT_X, initialPos.y, initialPos.z);
 		transform.localScale = new Vector3 (1, 1, 1);
