@@ -83,63 +83,63 @@ public class InAppScreenHandler : MonoBehaviour {
 		InAppHandler.Purchase_Coin0 ();	
 		// The number added to each analytics event is the pack size, so
 		// "IAPScreen:AddGold:BuyCoins14" is the coin-pack event.
-		SingeltonBase<GAManager>.Instance.LogDesignEvent("IAPScreen:AddGold:BuyCoins" + 14.ToString());
+		SingeltonBase<GAManager>.Instance.LogDesignEvent("IAPScreen:AddGold:BuyCoins" + InAppHandler.Coins0.ToString());
 	}
 	void Offer1Selected(){
 		InAppHandler.Purchase_Coins1 ();
-		SingeltonBase<GAManager>.Instance.LogDesignEvent("IAPScreen:AddGold:BuyCoins" + 28.ToString());
+		SingeltonBase<GAManager>.Instance.LogDesignEvent("IAPScreen:AddGold:BuyCoins" + InAppHandler.Coins1.ToString());
 	}
 	void Offer2Selected(){
 		InAppHandler.Purchase_Coins2 ();
-		SingeltonBase<GAManager>.Instance.LogDesignEvent("IAPScreen:AddGold:BuyCoins" + 75.ToString());
+		SingeltonBase<GAManager>.Instance.LogDesignEvent("IAPScreen:AddGold:BuyCoins" + InAppHandler.Coins2.ToString());
 	}
 	void Offer3Selected(){
 		InAppHandler.Purchase_Coins3 ();
-		SingeltonBase<GAManager>.Instance.LogDesignEvent("IAPScreen:AddGold:BuyCoins" + 175.ToString());
+		SingeltonBase<GAManager>.Instance.LogDesignEvent("IAPScreen:AddGold:BuyCoins" + InAppHandler.Coins3.ToString());
 	}
 	void Offer4Selected(){
 		InAppHandler.Purchase_Coins4 ();
-		SingeltonBase<GAManager>.Instance.LogDesignEvent("IAPScreen:AddGold:BuyCoins" + 395.ToString());
+		SingeltonBase<GAManager>.Instance.LogDesignEvent("IAPScreen:AddGold:BuyCoins" + InAppHandler.Coins4.ToString());
 	}
 	void OfferCoin5Selected(){
 		Debug.Log("Offer Coin 5");
 		InAppHandler.Purchase_Coins5 ();
-		SingeltonBase<GAManager>.Instance.LogDesignEvent("IAPScreen:AddGold:BuyCoins" + 890.ToString());
+		SingeltonBase<GAManager>.Instance.LogDesignEvent("IAPScreen:AddGold:BuyCoins" + InAppHandler.Coins5.ToString());
 	}
 	void OfferCoin6Selected(){
 		Debug.Log("Offer Coin 6");
 		InAppHandler.Purchase_Coin6 ();
-		SingeltonBase<GAManager>.Instance.LogDesignEvent("IAPScreen:AddGold:BuyCoins" + 1400.ToString());
+		SingeltonBase<GAManager>.Instance.LogDesignEvent("IAPScreen:AddGold:BuyCoins" + InAppHandler.Coins6.ToString());
 	}
 
 	void Offer5Selected(){
 		InAppHandler.Purchase_Cash1 ();
-		SingeltonBase<GAManager>.Instance.LogDesignEvent("IAPScreen:AddCash:BuyCash" + 20000.ToString());
+		SingeltonBase<GAManager>.Instance.LogDesignEvent("IAPScreen:AddCash:BuyCash" + InAppHandler.Cash1.ToString());
 	}
 	void Offer6Selected(){
 		InAppHandler.Purchase_Cash2 ();
-		SingeltonBase<GAManager>.Instance.LogDesignEvent("IAPScreen:AddCash:BuyCash" + 40000.ToString());
+		SingeltonBase<GAManager>.Instance.LogDesignEvent("IAPScreen:AddCash:BuyCash" + InAppHandler.Cash2.ToString());
 	}
 	void Offer7Selected(){
 		InAppHandler.Purchase_Cash3 ();
-		SingeltonBase<GAManager>.Instance.LogDesignEvent("IAPScreen:AddCash:BuyCash" + 120000.ToString());
+		SingeltonBase<GAManager>.Instance.LogDesignEvent("IAPScreen:AddCash:BuyCash" + InAppHandler.Cash3.ToString());
 	}
 	void Offer8Selected(){
 		InAppHandler.Purchase_Cash4 ();
-		SingeltonBase<GAManager>.Instance.LogDesignEvent("IAPScreen:AddCash:BuyCash" + 280000.ToString());
+		SingeltonBase<GAManager>.Instance.LogDesignEvent("IAPScreen:AddCash:BuyCash" + InAppHandler.Cash4.ToString());
 	}
 	void Offer9Selected(){
 		InAppHandler.Purchase_Cash5 ();
-		SingeltonBase<GAManager>.Instance.LogDesignEvent("IAPScreen:AddCash:BuyCash" + 632000.ToString());
+		SingeltonBase<GAManager>.Instance.LogDesignEvent("IAPScreen:AddCash:BuyCash" + InAppHandler.Cash5.ToString());
 	}
 	void Offer10Selected(){
 		InAppHandler.Purchase_Cash6 ();
-		SingeltonBase<GAManager>.Instance.LogDesignEvent("IAPScreen:AddCash:BuyCash" + 1264000.ToString());
+		SingeltonBase<GAManager>.Instance.LogDesignEvent("IAPScreen:AddCash:BuyCash" + InAppHandler.Cash6.ToString());
 	}
 
 	void Offer11Selected(){
 		InAppHandler.Purchase_Cash7 ();
-		SingeltonBase<GAManager>.Instance.LogDesignEvent("IAPScreen:AddCash:BuyCash" + 1500000.ToString());
+		SingeltonBase<GAManager>.Instance.LogDesignEvent("IAPScreen:AddCash:BuyCash" + InAppHandler.Cash7.ToString());
 	}
 
 	

@@ -29,7 +29,7 @@ public class MainMenu : MonoBehaviour
 
 			AdManager.RequestAdmobBanner ();
 			AdManager.ShowAdmobBanner ();
-			AdManager.ShowPHContent("main_menu");
+			AdManager.ShowPHContent(AdManager.PH_MAINMENU);
 		
 		BootomBar.MoveToPostion (0, false, 1);
 

@@ -146,7 +146,7 @@ public class OneTimeScript : MonoBehaviour {
 	void upDownTween(GameObject go)
 	{
 
-		LeanTween.scale(go, new Vector3(tweenScale,tweenScale,tweenScale), 0.25f).setLoopPingPong();
+		LeanTween.scale(go, new Vector3(tweenScale,tweenScale,tweenScale), tweenTime).setLoopPingPong();
 	}
 
 
