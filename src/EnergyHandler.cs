@@ -50,9 +50,9 @@ public class EnergyHandler : MonoBehaviour {
 		saveEnergy ();
 	}
 
-	void OnApplicationPause(bool flag)
+	void OnApplicationPause(bool pauseStatus)
 	{
-		if (flag) {
+		if (pauseStatus) {
 			saveTime ();
 			saveEnergy ();
 		}
@@ -85,12 +85,12 @@ public class EnergyHandler : MonoBehaviour {
 			calcEnergy = MAX_ENERGY;
 		else calcEnergy = (prevSecElapsed/MAX_SEC_TO_REFILL_ENERGY) * MAX_ENERGY;
 		
-		float cidEnergy = PreferenceManager.getEnergy();
-		cidEnergy += calcEnergy;
-		cidEnergy = cidEnergy>=MAX_ENERGY?MAX_ENERGY:cidEnergy;			
+		float energy = PreferenceManager.getEnergy();
+		energy += calcEnergy;
+		energy = energy>=MAX_ENERGY?MAX_ENERGY:energy;			
 		
-		PreferenceManager.setEnergy (cidEnergy);
-		currentEnergy = cidEnergy;
+		PreferenceManager.setEnergy (energy);
+		currentEnergy = energy;
 	}
 
 	public void fillFullEnergy()
@@ -127,8 +127,8 @@ public class EnergyHandler : MonoBehaviour {
 	{
 		currentDate = System.DateTime.Now;		
 		// If no time was saved, the current time is the default, so the time away is about zero.
-		long temp = Convert.ToInt64(PlayerPrefs.GetString("sysString",System.DateTime.Now.ToBinary().ToString()));
-		DateTime oldDate = DateTime.FromBinary(temp);
+		long savedTime = Convert.ToInt64(PlayerPrefs.GetString("sysString",System.DateTime.Now.ToBinary().ToString()));
+		DateTime oldDate = DateTime.FromBinary(savedTime);
 		TimeSpan difference = currentDate.Subtract(oldDate);
 		prevSecElapsed = (float)difference.TotalSeconds;	
 	}

@@ -51,8 +51,8 @@ public class InAppScreenHandler : MonoBehaviour {
 		InAppHandler.CashPurchased -= updateCash;
     }
 
-	void updateCash(int c){
-		print("Coins bought" + c);
+	void updateCash(int amount){
+		print("Coins bought" + amount);
 		reloadCash();
 	}
 

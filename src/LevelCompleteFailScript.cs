@@ -97,8 +97,8 @@ public class LevelCompleteFailScript : MonoBehaviour {
 		// not unlock it.
 		if (!Constants.isGotHit) {
 			PreferenceManager.upgradeUntouchable (1);
-			int retVal = PreferenceManager.getUntouchable ();
-			switch (retVal) {
+			int untouchableCount = PreferenceManager.getUntouchable ();
+			switch (untouchableCount) {
 				case 1:
 					PlayServicesManager.UnlockAchievement ("ACHIEVEMENT_ID_UNTOUCHABLE_1");
 					break;

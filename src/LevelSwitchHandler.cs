@@ -144,13 +144,13 @@ public class LevelSwitchHandler : MonoBehaviour {
 	void MoveTrain(){
 		// moveCounter already points at the next station, so minus one gives the current station;
 		// a value of 0 wraps to index 3, which assumes four trains.
-		int TrainPoistion = moveCounter -1;
-		TrainPoistion = TrainPoistion < 0 ? 3 : TrainPoistion;
+		int trainIndex = moveCounter -1;
+		trainIndex = trainIndex < 0 ? 3 : trainIndex;
 		
 
-		trains [TrainPoistion].SetActive (true);
+		trains [trainIndex].SetActive (true);
 		Methods.playSound (trainSound);
-		LeanTween.move (trains[TrainPoistion], trainsDestinations[TrainPoistion].position, 3f).setOnComplete (trainArrived).setEase(LeanTweenType.easeOutSine);
+		LeanTween.move (trains[trainIndex], trainsDestinations[trainIndex].position, 3f).setOnComplete (trainArrived).setEase(LeanTweenType.easeOutSine);
 	}
 
 	void trainArrived(){
@@ -192,9 +192,9 @@ public class LevelSwitchHandler : MonoBehaviour {
 	public void onMoveToTrain(){
 		// In C#, % keeps the sign of its left operand, so with moveCounter 0 the result is -1,
 		// which is then mapped to index 3.
-		int TrainPoistion = (moveCounter-1) % levelTrainPoistionsPositions.Length;
-		TrainPoistion = TrainPoistion < 0 ? 3 : TrainPoistion;
-		Transform newPos = levelTrainPoistionsPositions [TrainPoistion];
+		int trainIndex = (moveCounter-1) % levelTrainPoistionsPositions.Length;
+		trainIndex = trainIndex < 0 ? 3 : trainIndex;
+		Transform newPos = levelTrainPoistionsPositions [trainIndex];
 		player.moveplayerToTrain (newPos);
 		player.controlScript.enabled = true;
 	}

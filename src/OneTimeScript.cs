@@ -83,10 +83,10 @@ public class OneTimeScript : MonoBehaviour {
 			CoinBuyPanel.SetActive (true);
 						// The shortfall in coins is passed on so the nearest coin offer can be
 						// shown.
-						int movingProgress = discountPrice - PreferenceManager.getPlayerCoins ();
+						int coinsNeeded = discountPrice - PreferenceManager.getPlayerCoins ();
 						Constants.promoString = Constants.promoString+":IAPDialogue";
 						GAManager.Instance.LogDesignEvent (Constants.promoString);
-						AdManager.showClosestOffer (true,movingProgress);
+						AdManager.showClosestOffer (true,coinsNeeded);
 				}
 		
 	}

@@ -40,13 +40,13 @@ public class PABLevelLoader : MonoBehaviour {
 
 	public void load(int levelPosition)
 	{
-		Transform m_currentLevel = transform.FindChild ("Level_" + levelPosition);
+		Transform currentLevel = transform.FindChild ("Level_" + levelPosition);
 
-		currentPlayerPosition = m_currentLevel.Find("PlayerPosition");
+		currentPlayerPosition = currentLevel.Find("PlayerPosition");
 
-		Transform soldier = m_currentLevel.FindChild ("Soldier");
-		Transform vehicle = m_currentLevel.FindChild ("Vehicle");
-		Transform copter = m_currentLevel.FindChild ("Copter");
+		Transform soldier = currentLevel.FindChild ("Soldier");
+		Transform vehicle = currentLevel.FindChild ("Vehicle");
+		Transform copter = currentLevel.FindChild ("Copter");
 
 		savePoints (soldier,ref SoldierPoints);
 		savePoints (vehicle,ref VehiclePoints);

@@ -445,9 +445,9 @@ public class TutorialScript : MonoBehaviour
 		enableCollider(btnFire,true);
 	}
 
-	void enableCollider(GameObject btn, bool flag){
+	void enableCollider(GameObject btn, bool isEnabled){
 		// Every button passed in needs a collider, since it is read without a null check.
-		btn.collider.enabled = flag;
+		btn.collider.enabled = isEnabled;
 	}
 
 	
